@@ -1777,6 +1777,7 @@ public class level : MonoBehaviour
   //Change mode on tap bird scene.
   public void tapToTheBirdMode(bool enable = false) // Off/on sound and animations in tap to the bird scene.
   {
+    int i; // A loop of its own: the callers go on using the field i.
     if (!enable)
     {
       speedPercent = prevSpeedPercent;
@@ -1840,6 +1841,7 @@ public class level : MonoBehaviour
 // Change mode on tap to rags scene.
   public void tapToRagsMode(bool enable = false) // Off/on sound and animations in tap to the rags scene.
   {
+    int i; // A loop of its own: the callers go on using the field i.
     if (!enable)
     {
       speedPercent = prevSpeedPercent;
@@ -1903,6 +1905,7 @@ public class level : MonoBehaviour
 // Change mode on tap to the plank scene.
   public void tapToThePlankMode(bool enable = false) // Off/on sound and animations in tap to the plank scene.
   {
+    int i; // A loop of its own: the callers go on using the field i.
     if (!enable)
     {
       speedPercent = prevSpeedPercent;
