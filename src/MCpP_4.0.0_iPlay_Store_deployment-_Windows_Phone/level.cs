@@ -1986,12 +1986,12 @@ public class level : MonoBehaviour
     buttonPause.GetComponent<UIEventTrigger>().enabled = buttonTurnRight.GetComponent<UIEventTrigger>().enabled =
     buttonTurnLeft.GetComponent<UIEventTrigger>().enabled = buttonPause.collider.enabled =
     buttonPause.GetComponent<UISprite>().enabled = buttonTurnRight.collider.enabled = !enable;
-    tapToThePlankLabel.transform.GetChild(0).renderer.enabled = tapToThePlankLabel.transform.GetChild(0).animation.enabled =
-    tapToThePlankLabel.renderer.enabled = backgroundPause.renderer.enabled = tapToThePaper = enable;
-    if (!tapToThePlankLabel.transform.GetChild(0).animation.isPlaying)
+    tapToThePaperLabel.transform.GetChild(0).renderer.enabled = tapToThePaperLabel.transform.GetChild(0).animation.enabled =
+    tapToThePaperLabel.renderer.enabled = backgroundPause.renderer.enabled = tapToThePaper = enable;
+    if (!tapToThePaperLabel.transform.GetChild(0).animation.isPlaying)
     {
-      tapToThePlankLabel.transform.GetChild(0).animation.Rewind();
-      tapToThePlankLabel.transform.GetChild(0).animation.Play();
+      tapToThePaperLabel.transform.GetChild(0).animation.Rewind();
+      tapToThePaperLabel.transform.GetChild(0).animation.Play();
     }
     if ((statistics.bonusSelected > -1) && (statistics.bonusCount[statistics.bonusSelected] > 0))
     {
