@@ -2648,6 +2648,7 @@ public class level : MonoBehaviour
 
   public void buttonHardReplayClick()
   {
+    Time.timeScale = 1.0f;
     string Level = Application.loadedLevelName;
     string strToCut = string.Empty;
     if (statistics.parachutesCount + statistics.disposableParachutes > 0)
