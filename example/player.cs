@@ -42,6 +42,7 @@ public class player
 				return "no scene " + (words.Length < 2 ? "named" : words[1]) + "\n";
 			Application.LoadLevel(words[1]);
 			Host.Frame();
+			scene = null;
 			break;
 		case "frames":
 			if (words.Length < 2 || !int.TryParse(words[1], out count) || count < 0)
@@ -61,6 +62,8 @@ public class player
 		case "tap":
 			if (target == null)
 				return missing(words);
+			if (GameObject.Find("cameraUI") == null)
+				return "no cameraUI in this scene\n";
 			Host.MouseDown(GameObject.Find("cameraUI").camera.WorldToScreenPoint(target.transform.position));
 			Host.Frame();
 			break;
@@ -125,6 +128,9 @@ public class player
 	static string show(GameObject go)
 	{
 		StringBuilder text = new StringBuilder(go.name + " at " + go.transform.position);
+		Vector3 scale = go.transform.localScale;
+		if (scale.x != 1f || scale.y != 1f || scale.z != 1f)
+			text.Append(" scale " + scale);
 		foreach (Component component in go.GetComponents<Component>())
 		{
 			string on = component is Behaviour behaviour ? (behaviour.enabled ? " on" : " off") : "";
@@ -136,6 +142,8 @@ public class player
 				text.Append("; text \"" + mesh.text + "\"");
 			else if (component is AudioSource audio)
 				text.Append("; audio" + (audio.isPlaying ? " playing " + audio.clip?.name : " stopped"));
+			else if (component is SkeletonAnimation skeleton)
+				text.Append("; skeleton" + on + " " + skeleton.state);
 			else if (component is Animation animation)
 				text.Append("; animation" + on + (animation.isPlaying ? " playing" : " stopped"));
 			else if (!(component is Transform))

@@ -294,27 +294,27 @@ public static class scenes
 		GameObject crystal = thing("crystalImage", "Crystal", null, 0f, -47f);
 		crystal.AddComponent<Animation>();
 		crystal.AddComponent<bonusShurikenEmit>();
-		GameObject plank = thing("plank", "Plank", null, 0f, -50f, 4f, 1f);
+		GameObject plank = thing("plank", "Plank", null, 0f, -80f, 4f, 1f);
 		plank.transform.localScale = new Vector3(0.5f, 0.5f, 1f);
 		for (int i = 0; i < 2; i++)
 			shown("plankPart", plank, false).AddComponent<Rigidbody2D>();
 		plank.AddComponent<plankDestroy>();
-		GameObject rags = thing("rags", "Rags", shown("ragsLine", null, true), 0f, -56f, 2f, 1f);
+		GameObject rags = thing("rags", "Rags", shown("ragsLine", null, true), 0f, -88f, 2f, 1f);
 		shown("pins", rags, true);
 		GameObject ragCat = shown("ragCat", rags, false);
 		ragCat.transform.localScale = new Vector3(0.01f, 0.01f, 1f);
 		ragCat.AddComponent<MeshFilter>();
 		ragCat.AddComponent<ragsSkew>().enabled = false;
 		rags.AddComponent<ragsMove>();
-		GameObject paper = thing("paper", "Paper", make("paperHolder"), 0f, -52f);
+		GameObject paper = thing("paper", "Paper", make("paperHolder"), 0f, -73f);
 		paper.AddComponent<Animation>()["paper"].length = 1f;
 		paper.AddComponent<paperMove>();
-		GameObject bucketRope = thing("bucketRope", "Untagged", thing("bucketRopeTop", "Untagged", shown("bucketLine", null, true), 0f, -69f), 0f, -69.5f);
+		GameObject bucketRope = thing("bucketRope", "Untagged", thing("bucketRopeTop", "Untagged", shown("bucketLine", null, true), 0f, -103f), 0f, -103.5f);
 		bucketRope.collider2D.enabled = false;
-		GameObject bucket = thing("bucket", "Bucket", bucketRope, 0f, -70f);
+		GameObject bucket = thing("bucket", "Bucket", bucketRope, 0f, -104f);
 		shown("bucketFall", shown("bucketWater", bucket, true), false);
 		bucket.AddComponent<bucketClick>();
-		thing("finish0Image", "Untagged", null, 0f, -80f, 10f, 1f);
+		thing("finish0Image", "Untagged", null, 0f, -115f, 10f, 1f);
 
 		// Off the cat's way: one of each other obstacle.
 		thing("windowFlowers", "WindowFlowers", null, 2.5f, -40f);
