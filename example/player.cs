@@ -137,7 +137,7 @@ public class player
 			if (component is UILabel label)
 				text.Append("; label" + on + " \"" + label.text.Replace("\n", "\\n") + "\"");
 			else if (component is UISprite sprite)
-				text.Append("; sprite" + on + " " + sprite.spriteName);
+				text.Append("; sprite" + on + " " + sprite.spriteName + (sprite.color.a < 1f ? " greyed" : ""));
 			else if (component is TextMesh mesh)
 				text.Append("; text \"" + mesh.text + "\"");
 			else if (component is AudioSource audio)

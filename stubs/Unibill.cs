@@ -1,6 +1,7 @@
 // Stand-in for Unibill, the in-app purchase service. Billing is not rebuilt: the biller reports
-// ready, and every purchase is answered unpaid (it fails, nothing is bought). Only a test's own
-// call to completePurchase can make one complete; the player has no way to.
+// ready when the device reaches the network (it can't reach the store otherwise), and every
+// purchase is answered unpaid (it fails, nothing is bought). Only a test's own call to
+// completePurchase can make one complete; the player has no way to.
 using System;
 using UnityEngine;
 
@@ -11,7 +12,7 @@ public static class Unibiller
 
 	public static void Initialise()
 	{
-		onBillerReady?.Invoke(true);
+		onBillerReady?.Invoke(Application.internetReachability != NetworkReachability.NotReachable);
 	}
 
 	public static void initiatePurchase(string productId, string developerPayload)
