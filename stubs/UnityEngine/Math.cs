@@ -1,6 +1,7 @@
 // Stand-in for Unity 4's value types and maths (Vector2, Vector3, Quaternion, Color, Bounds,
 // Mathf, Random). Not Unity: only what the game's scripts and the player call.
 using System;
+using System.Globalization;
 
 namespace UnityEngine
 {
@@ -62,7 +63,7 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float f) { return new Vector3(a.x * f, a.y * f, a.z * f); }
 
-		public override string ToString() { return string.Format("({0:0.##}, {1:0.##}, {2:0.##})", x, y, z); }
+		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:0.####}, {1:0.####}, {2:0.####})", x, y, z); }
 	}
 
 	public struct Quaternion
