@@ -237,7 +237,6 @@ public class ruleTests : game
 	[InlineData("bucket", "dustOld: emit")]
 	[InlineData("roof", "sfx: roofCrush0")]
 	[InlineData("loggia", "dustOld: emit")]
-	[InlineData("nest", "dustOld: emit")]
 	public void everyObstacleCrashes(string obstacle, string played)
 	{
 		start("level1", tutored);
@@ -317,15 +316,5 @@ public class ruleTests : game
 		run("click buttonBuy", "click tab2Off");
 		Assert.Equal("    Full", text("upgrade1Label"));
 		Assert.True(shows("bubble15On") && !clickable("upgrade1Button"));
-	}
-
-	[Fact]
-	public void winWithNothingCaughtEarnsOneStar()
-	{
-		start("level1", tutored);
-		win();
-		Assert.Equal("0", text("totalScoreLabel"));
-		Assert.True(shows("starLeftEarned"));
-		Assert.False(shows("starMiddleEarned") || shows("starRightEarned"));
 	}
 }

@@ -1066,8 +1066,6 @@ public class level : MonoBehaviour
             dustOld.transform.position = new Vector3(catBasic.transform.position.x, catBasic.renderer.bounds.min.y, 0);
             dustOld.particleEmitter.Emit();
             nests[i].renderer.enabled = false;
-            crushed = fall = true;
-            music.audio.Stop();
             k = 0;
             for (j = 0; j < nests[i].transform.childCount; j++)
             {
@@ -1668,7 +1666,7 @@ public class level : MonoBehaviour
           starLeft.transform.GetChild(0).GetComponent<TweenScale>().ResetToBeginning();
           starEarnPlay[0] = false;
           starSplashPlay[0] = true;
-          if (((float)(birdsCollected + starsCollected - bigStarsCount * 49) / (float)(birds.Length + stars.Length) >= 0.66f) || (birdsCollected == birds.Length))
+          if (((float)(birdsCollected + starsCollected - bigStarsCount * 49) / (float)(birds.Length + stars.Length) >= 0.66f) || (birdsCollected == statistics.data[statistics.currentLevel * 5 + 2]))
           {
             starEarnPlay[1] = true;
           }
