@@ -164,7 +164,6 @@ public static class scenes
 		sprite("wallPanelUnderStar", wallPanel, false);
 
 		store(false, lvls.close, call<crystalsTabClick>("tab1Off", tab => tab.click()));
-		GameObject.Find("buyStarsButton").collider.enabled = true;
 
 		GameObject sky = make("sky");
 		for (int i = 0; i < 5; i++)
@@ -225,6 +224,7 @@ public static class scenes
 				script.crystCollectedLabel = GameObject.Find("crystCollectedLabel");
 				onClick(buyCrystals, script.click);
 				onClick(buyParachutes, buyParachutes.AddComponent<buyParachutesButtonClick>().click);
+				onClick(upgrade, upgrade.AddComponent<upgradeButtonClick>().click);
 			}
 			if (i == 0)
 				onClick(tab, onLevel ? tab.AddComponent<parachutesTabClickOnLevel>().click : tab.AddComponent<parachutesTabClick>().click);

@@ -127,10 +127,17 @@ public class menuTests : game
 		run("click tab2Off");
 		Assert.Equal("5 sec. 100", text("bonus0TimeLabel") + " " + text("upgrade0Label"));
 		Assert.True(shows("tab2On") && shows("bubble00Off") && !shows("bubble00On"));
+		Assert.Contains("buyStarsButton has no enabled collider", run("click buyStarsButton"));
+		run("click upgrade0Button");
+		Assert.True(shows("storeStarPanel") && shows("notEnoughStarsLabel") && clickable("buyStarsButton"));
 		Assert.Contains("sfx: buy0", run("click buyStarsButton"));
 		Assert.Equal("0 250", text("crystCollectedLabel") + " " + text("starsCollectedLabel"));
+		Assert.Contains("sfx: buy0", run("click upgrade0Button"));
+		Assert.Equal("150 6 sec. 200", text("starsCollectedLabel") + " " + text("bonus0TimeLabel") + " " + text("upgrade0Label"));
+		Assert.True(shows("bubble00On") && !shows("bubble00Off"));
 		start("levels");
 		Assert.Equal(10, statistics.disposableParachutes);
+		Assert.Equal(1, statistics.bonusUpgrade[0]);
 	}
 
 	[Fact]

@@ -25,14 +25,10 @@ public class ruleTests : game
 	{
 		start(scene, tutored);
 		if (scene != "levels")
-		{
 			crash();
-			run("click buttonBuy", "click tab2Off", "click upgrade0Button");
-			Assert.True(shows("storeStarPanel") && shows("notEnoughStarsLabel") && clickable("buyStarsButton"));
-			Assert.Equal("250", text("starCountLabel"));
-		}
-		else
-			run("click buttonBuy");
+		run("click buttonBuy", "click tab2Off", "click upgrade0Button");
+		Assert.True(shows("storeStarPanel") && shows("notEnoughStarsLabel") && clickable("buyStarsButton"));
+		Assert.Equal("250", text("starCountLabel"));
 		run("click buyStarsButton");
 		Assert.True(shows("storePanel") && shows("notEnoughCrystalsLabel") && clickable("buyCrystalsButton") && !shows("storeStarPanel"));
 		Assert.Equal(0, statistics.starsCount);

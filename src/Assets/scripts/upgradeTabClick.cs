@@ -10,16 +10,16 @@ public class upgradeTabClick : MonoBehaviour
 	GameObject[] item;
 	GameObject[] bonusStoreIcon;
 	GameObject[] bonusStoreLabel;
-	GameObject[] bonusTimeLabel;
+	internal GameObject[] bonusTimeLabel;
 	GameObject[] upgradeButton;
-	GameObject[] upgradeStar;
-	GameObject[] upgradeLabel;
-	GameObject[,] bubbleOn;
-	GameObject[,] bubbleOff;
+	internal GameObject[] upgradeStar;
+	internal GameObject[] upgradeLabel;
+	internal GameObject[,] bubbleOn;
+	internal GameObject[,] bubbleOff;
 	GameObject store;
 	int i, j;
 
-	stats statistics;
+	internal stats statistics;
 
 	GameObject sfx;
 	sound clip;
