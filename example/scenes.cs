@@ -408,7 +408,7 @@ public static class scenes
 			trigger.onPress.Add(new EventDelegate(side == "Left" ? lvl.buttonTurnLeftMouseDown : lvl.buttonTurnRightMouseDown));
 			trigger.onRelease.Add(new EventDelegate(side == "Left" ? lvl.buttonTurnLeftMouseUp : lvl.buttonTurnRightMouseUp));
 		}
-		GameObject pause = button("buttonPause", null, true, lvl.buttonPauseClick);
+		GameObject pause = button("buttonPause", null, false, lvl.buttonPauseClick);
 		pause.GetComponent<UISprite>().spriteName = "ButtonPause";
 		pause.AddComponent<UIEventTrigger>();
 		GameObject buttonBonus = button("buttonBonus", null, false, null);

@@ -25,7 +25,9 @@ public class levelTests : game
 			saved.wins = 3;
 		});
 		choose(2);
-		string played = run("click playButton", "frames 20");
+		string played = run("click playButton");
+		Assert.Contains("buttonPause has no enabled collider", run("click buttonPause"));
+		played += run("frames 20");
 		Assert.Contains("music: levelMusic1", played);
 		Assert.Contains("sfx: go0", played);
 		Assert.Equal("3", text("countdownLabel"));
