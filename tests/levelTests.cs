@@ -159,6 +159,7 @@ public class levelTests : game
 		Assert.Equal("820", text("totalScoreLabel"));
 		Assert.True(shows("starLeftEarned") && shows("starMiddleEarned") && shows("starRightEarned"));
 		Assert.Equal(1, statistics.finish[0]);
+		Assert.Equal(1, statistics.levelAnalytics[0, 0]);
 		Assert.Contains("scene: levels", run("click buttonForward"));
 		Assert.Equal(new[] { 1, 3, 3, 52, 52, 1 }, statistics.data.Take(6));
 		Assert.Equal(52, statistics.starsCount);
@@ -210,6 +211,7 @@ public class levelTests : game
 		Assert.Equal(-1.6f, at("cameraUI").y - cat.y, 3);
 		Assert.Equal("fly", animation("catBasic"));
 		Assert.Equal("0", text("birdsCollectedLabel"));
+		Assert.Equal(Quaternion.identity, find("catBasic").transform.localRotation);
 		Assert.True(shows("bird") && shows("windowFlowers") && clickable("buttonTurnLeft"));
 		Assert.False(shows("youHaveLostLabel") || shows("tryAgainLabel") || clickable("buttonTryAgainReplay") || shows("catGameOver"));
 		Assert.Equal(4, statistics.parachutesCount);
@@ -217,6 +219,17 @@ public class levelTests : game
 		run("click buttonReplay");
 		Assert.InRange(cat.y, -37f, -36.6f);
 		Assert.False(shows("youWinLabel") || shows("starLeftEarned") || clickable("buttonForward") || shows("catFinish"));
+		// A win that earns a flying bonus (the seed draws the magnet) in a level built with the dragchute bonus alone.
+		start("level1", saved =>
+		{
+			tutored(saved);
+			saved.wins = 2;
+		});
+		find("elixirBonus").name = find("magnetBonus").name = find("parachuteBonus").name = "missingBonus";
+		win();
+		UnityEngine.Random.seed = 4;
+		run("click buttonReplay");
+		Assert.True(shows("dragchuteBonus"));
 	}
 
 	[Fact]

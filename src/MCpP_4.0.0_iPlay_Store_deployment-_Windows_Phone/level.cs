@@ -1394,6 +1394,7 @@ public class level : MonoBehaviour
         statistics.finish[statistics.currentLevel] = 1;
         starEarnPlay[0] = true;
         statistics.wins++;
+        statistics.levelAnalytics[statistics.currentLevel, 0]++;
       }
       for (i = 0; i < birds.Length; i++)
       {
@@ -1631,7 +1632,6 @@ public class level : MonoBehaviour
 
       catFinish.renderer.transform.Translate(0f, -0.02f * speedPercent, 0f);
       finishTime -= Time.deltaTime;
-      statistics.levelAnalytics[statistics.currentLevel, 0]++;
       if (finishTime <= 0)
       {
         if (showYouWin)
@@ -2309,6 +2309,16 @@ public class level : MonoBehaviour
               }
             }
           }
+          if (i >= bonuses.Length)
+          {
+            for (i = 0; i < bonuses.Length; i++)
+            {
+              if ((bonuses[i].name == "dragchuteBonus"))
+              {
+                break;
+              }
+            }
+          }
           bonusIndex = i;
           bonuses[i].transform.parent.position = new Vector3(UnityEngine.Random.Range(-3.15f, 3.15f), UnityEngine.Random.Range(-80f, -43f));
           bonuses[i].GetComponent<bonusMove>().Reset();
@@ -2331,7 +2341,7 @@ public class level : MonoBehaviour
       buttonPause.GetComponent<UIButton>().enabled = buttonPause.GetComponent<UISprite>().enabled = true;
       cameraUI.transform.position = new Vector3(0f, -38.2f, 0f);
       catBasic.transform.position = new Vector3(0f, -36.6f, 0f);
-      catBasic.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+      catBasic.transform.localRotation = Quaternion.identity;
       catBasic.transform.localScale = new Vector3(0.0045f, 0.0045f, 0f);
       catBasicSA.state.SetAnimation(0, "fly", true);
       catFinish.transform.localPosition = new Vector3(-12f, -195.168f, 0f);
