@@ -47,8 +47,8 @@ public class houseEvents : MonoBehaviour
 		turnButtonColor = buttonTurnLeft.GetComponent<UISprite>().color;
 		
 		//Sort arrays by the index in their object names
-		GameObject[] tmphouses = new GameObject[starsEnabled.Length];
-		GameObject[] tmphousesBlocked = new GameObject[starsDisabled.Length];
+		GameObject[] tmpStarsEnabled = new GameObject[starsEnabled.Length];
+		GameObject[] tmpStarsDisabled = new GameObject[starsDisabled.Length];
 		GameObject[] tmpLevelLabels = new GameObject[levelLabels.Length];
 		GameObject[] tmpLevelIconsEnabled = new GameObject[levelIconsEnabled.Length];
 		GameObject[] tmpLevelIconsDisabled = new GameObject[levelIconsDisabled.Length];
@@ -56,21 +56,21 @@ public class houseEvents : MonoBehaviour
 		GameObject[] tmpBirdCounts = new GameObject[birdCounts.Length];
 		GameObject[] tmpBirdHouses = new GameObject[birdHouses.Length];
 		GameObject[] tmpCircles = new GameObject[circles.Length];
-		GameObject[] tmphouses_i = new GameObject[houses.Length];
-		GameObject[] tmpHousesBlocked_i = new GameObject[housesBlocked.Length];
+		GameObject[] tmpHouses = new GameObject[houses.Length];
+		GameObject[] tmpHousesBlocked = new GameObject[housesBlocked.Length];
 
-		for(i = 0; i < tmphouses.Length; i++){
-			for(j = 0; j < tmphouses.Length; j++){
+		for(i = 0; i < tmpStarsEnabled.Length; i++){
+			for(j = 0; j < tmpStarsEnabled.Length; j++){
 				if(starsEnabled[j].name == "starStats" + i + "Enabled"){
-					tmphouses[i] = starsEnabled[j];
+					tmpStarsEnabled[i] = starsEnabled[j];
 					break;
 				}
 			}
 		}
-		for(i = 0; i < tmphousesBlocked.Length; i++){
-			for(j = 0; j < tmphousesBlocked.Length; j++){
+		for(i = 0; i < tmpStarsDisabled.Length; i++){
+			for(j = 0; j < tmpStarsDisabled.Length; j++){
 				if(starsDisabled[j].name == "starStats" + i + "Disabled"){
-					tmphousesBlocked[i] = starsDisabled[j];
+					tmpStarsDisabled[i] = starsDisabled[j];
 					break;
 				}
 			}
@@ -131,18 +131,18 @@ public class houseEvents : MonoBehaviour
 				}
 			}
 		}
-		for(i = 0; i < tmphouses_i.Length; i++){
-			for(j = 0; j < tmphouses_i.Length; j++){
+		for(i = 0; i < tmpHouses.Length; i++){
+			for(j = 0; j < tmpHouses.Length; j++){
 				if(houses[j].name == "build" + i + "Image"){
-					tmphouses_i[i] = houses[j];
+					tmpHouses[i] = houses[j];
 					break;
 				}
 			}
 		}
-		for(i = 0; i < tmpHousesBlocked_i.Length; i++){
-			for(j = 0; j < tmpHousesBlocked_i.Length; j++){
+		for(i = 0; i < tmpHousesBlocked.Length; i++){
+			for(j = 0; j < tmpHousesBlocked.Length; j++){
 				if(housesBlocked[j].name == "buildBlocked" + i + "Image"){
-					tmpHousesBlocked_i[i] = housesBlocked[j];
+					tmpHousesBlocked[i] = housesBlocked[j];
 					break;
 				}
 			}
@@ -155,8 +155,8 @@ public class houseEvents : MonoBehaviour
 
 
 
-		starsEnabled = tmphouses;
-		starsDisabled = tmphousesBlocked;
+		starsEnabled = tmpStarsEnabled;
+		starsDisabled = tmpStarsDisabled;
 		levelLabels = tmpLevelLabels;
 		levelIconsEnabled = tmpLevelIconsEnabled;
 		levelIconsDisabled = tmpLevelIconsDisabled;
@@ -164,8 +164,8 @@ public class houseEvents : MonoBehaviour
 		birdCounts = tmpBirdCounts;
 		birdHouses = tmpBirdHouses;
 		circles = tmpCircles;
-		houses = tmphouses_i;
-		housesBlocked = tmpHousesBlocked_i;
+		houses = tmpHouses;
+		housesBlocked = tmpHousesBlocked;
 
 		int gameFinishedNumber = 0;
 		for(i = 0; i < statistics.data.Length / 5; i++){
