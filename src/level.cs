@@ -2246,7 +2246,7 @@ public class level : MonoBehaviour
         }
         if (statistics.wins >= statistics.maxWins)
         {
-          statistics.maxWins = UnityEngine.Random.Range(1, 1);
+          statistics.maxWins = UnityEngine.Random.Range(1, 4);
           statistics.wins = 0;
           for (i = 0; i < bonusFly.Length; i++)
           {

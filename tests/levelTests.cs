@@ -219,7 +219,7 @@ public class levelTests : game
 		run("click buttonReplay");
 		Assert.InRange(cat.y, -37f, -36.6f);
 		Assert.False(shows("youWinLabel") || shows("starLeftEarned") || clickable("buttonForward") || shows("catFinish"));
-		// A win that earns a flying bonus (the seed draws the magnet) in a level built with the dragchute bonus alone.
+		// A win that earns a flying bonus (the seed draws three wins until the next bonus, and the magnet) in a level built with the dragchute bonus alone.
 		start("level1", saved =>
 		{
 			tutored(saved);
@@ -230,6 +230,7 @@ public class levelTests : game
 		UnityEngine.Random.seed = 4;
 		run("click buttonReplay");
 		Assert.True(shows("dragchuteBonus"));
+		Assert.Equal(3, statistics.maxWins);
 	}
 
 	[Fact]

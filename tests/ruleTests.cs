@@ -186,6 +186,9 @@ public class ruleTests : game
 		Assert.InRange(cat.y - at("plank").y, 4.3f, 4.5f);
 		Assert.True(shows("tapToThePlankLabel") && !clickable("buttonTurnLeft") && !clickable("buttonTurnRight"));
 		Assert.Contains("plankDestroy0", run("tap plank", "frames 1"));
+		Transform parts = find("plank").transform;
+		Assert.InRange(parts.GetChild(0).rigidbody2D.velocity.y, -2f, -1f);
+		Assert.NotEqual(parts.GetChild(0).rigidbody2D.velocity.y, parts.GetChild(1).rigidbody2D.velocity.y);
 		Assert.Equal(1, statistics.tappedToPlank);
 		Assert.False(shows("tapToThePlankLabel"));
 		start("level2", tutored);

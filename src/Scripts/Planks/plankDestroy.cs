@@ -49,7 +49,7 @@ public class plankDestroy : MonoBehaviour
                         transform.GetChild(i).renderer.enabled = true;
                         transform.GetChild(i).position = plankPartsPos[i];
                         transform.GetChild(i).rotation = plankPartsRotation[i];
-                        transform.GetChild(i).rigidbody2D.velocity = new Vector2(0f, Random.Range(-2, -1));
+                        transform.GetChild(i).rigidbody2D.velocity = new Vector2(0f, Random.Range(-2f, -1f));
                         transform.GetChild(i).rigidbody2D.angularVelocity = Random.Range(-250, 250);
                     }
                     lvl.sfx.audio.PlayOneShot(lvl.clip.plankDestroy[Random.Range(0, lvl.clip.plankDestroy.Length)]);
